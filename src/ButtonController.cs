@@ -6,8 +6,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Runs the dance scene with one dance at a time, hiding the side menus and disabling the dance
-/// buttons while it plays. isIdle is false from the start of a dance until Escape returns to the
-/// ready pose.
+/// buttons while it plays. isIdle is false from the start of a dance until Escape or the end of
+/// its timer returns to the ready pose.
 /// </summary>
 public class ButtonController : MonoBehaviour
 {
@@ -694,7 +694,7 @@ public class ButtonController : MonoBehaviour
         }
 
         TomAnim.Play("breakdance_ready");
-
+        isIdle = true;
     }
 
     /// <summary>

@@ -23,10 +23,15 @@ public class GamePreference : MonoBehaviour
 
     }
     /// <summary>
-    /// Kept across scene loads so later scenes read the same instance.
+    /// Kept across scene loads so later scenes read the same instance; a second copy destroys itself.
     /// </summary>
     void MakeSingleton()
     {
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         instance = this;
         DontDestroyOnLoad(gameObject);
     }

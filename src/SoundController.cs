@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the menu, scene and dance audio sources and persists across scene loads. It reads
-/// GamePreference in Start, after that class has set its instance in Awake.
+/// Holds the menu, scene and dance audio sources and persists across scene loads; a second copy
+/// destroys itself. It reads GamePreference in Start, after that class has set its instance in Awake.
 /// </summary>
 public class SoundController : MonoBehaviour
 {
@@ -16,6 +16,11 @@ public class SoundController : MonoBehaviour
 
     void Start()
     {
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         MakeSingleton();
         
 		if (GamePreference.instance.getMusic()==1)

@@ -10,7 +10,8 @@ public class SplashScript : MonoBehaviour
 
     /// <summary>
     /// Image clamps fillAmount at 1, so the equality check is reached. At 0.005 per fixed step the
-    /// bar fills in 200 steps, which is 4 s at the default 0.02 s timestep.
+    /// bar fills in 200 steps, which is 4 s at the default 0.02 s timestep; then the script stops
+    /// stepping, so the menu loads once.
     /// </summary>
     void FixedUpdate()
     {
@@ -19,6 +20,7 @@ public class SplashScript : MonoBehaviour
         if(SplashScrollbar.fillAmount==1f)
         {
             StartCoroutine(WaitToLoadMenu());
+            enabled = false;
         }
     }
     

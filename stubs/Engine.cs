@@ -58,7 +58,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            var scripts = objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
+            var scripts = objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(s => s.enabled).ToList();
             Send(scripts, "FixedUpdate");
             Send(scripts, "Update");
             foreach (var c in coroutines.ToList())

@@ -8,6 +8,16 @@ namespace UnityEngine
     {
         /// <summary>Keeps the object, and what it holds, through scene loads.</summary>
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).keep = true;
+
+        /// <summary>Removes the object, and what it holds, from the scene.</summary>
+        public static void Destroy(Object target) => Engine.objects.RemoveAll(o => o.Within((GameObject)target));
+
+        /// <summary>As in Unity, a destroyed object, or one of a run that has ended, equals null.</summary>
+        public static bool operator ==(Object a, Object b) => a is null || b is null ? !Alive(a) && !Alive(b) : ReferenceEquals(a, b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public override bool Equals(object other) => base.Equals(other);
+        public override int GetHashCode() => base.GetHashCode();
+        static bool Alive(Object o) => o is GameObject g ? Engine.objects.Contains(g) : o is Component c && Alive(c.gameObject);
     }
 
     public class GameObject : Object
@@ -28,6 +38,7 @@ namespace UnityEngine
         }
 
         internal bool kept => keep || parent?.kept == true;
+        internal bool Within(GameObject root) => ReferenceEquals(this, root) || parent?.Within(root) == true;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && parent?.activeInHierarchy != false;
 
@@ -65,6 +76,9 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        /// <summary>A disabled script gets no FixedUpdate or Update; its coroutines run on.</summary>
+        public bool enabled = true;
+
         /// <summary>Runs the routine to its first yield; the rest runs on later frames.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        const double frameTime = 0.02;
+        internal const double frameTime = 0.02;
         static readonly Dictionary<string, Action> scenes = new();
         internal static readonly List<GameObject> objects = new();
         internal static readonly List<Coroutine> coroutines = new();

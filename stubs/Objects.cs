@@ -101,7 +101,7 @@ namespace UnityEngine
         internal void Step()
         {
             if (!routine.MoveNext()) done = true;
-            else wake = Engine.time + (routine.Current is WaitForSeconds w ? w.seconds : 0.02);
+            else wake = Engine.time + (routine.Current is WaitForSeconds w ? w.seconds : Engine.frameTime);
         }
     }
 

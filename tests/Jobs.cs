@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of the design, each played from a fresh start through the start's scenes and
+/// One test for each thing a player does, played from a fresh start through the start's scenes and
 /// its console commands, reading what a player would see and hear.
 /// </summary>
 public class Jobs
